@@ -1,0 +1,12 @@
+using UnityEngine;
+public class ThreadAsynManager : SingerMonoObject<ThreadAsynManager>
+{
+
+
+    public void Init()
+    {
+        
+
+    }
+
+}
