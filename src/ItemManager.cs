@@ -220,6 +220,8 @@ public class ItemManager : SingerObject<ItemManager>
 
         //解析缓存
         itemCounts = UtilsTableData.GetIntIntDatasFromCache(CacheName);
+        // Every item of the table has a count, so AddItem and UseItem find it.
+        items.DicDoSomething((id, it) => { if (!itemCounts.ContainsKey(id)) itemCounts[id] = 0; });
 
     }
 

@@ -1,0 +1,7 @@
+public static class UtilsNumber
+{
+    public static string GetFormatNumber(int num)
+    {
+        return num.ToString();
+    }
+}
