@@ -77,9 +77,8 @@ public class CacheDate : MonoBehaviour {
 	public string Date
 	{
 		get { 
-			// The field starts out null, not empty, so this load does not run before the first
-			// assignment.
-			if(_date == string.Empty) {
+			// The field starts out null; the saved date is read on first use.
+			if(string.IsNullOrEmpty(_date)) {
 				_date = PlayerPrefs.GetString("Date");
 			}
 			return _date;
