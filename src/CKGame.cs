@@ -116,8 +116,6 @@ public class CKGame : MonoBehaviour
             OnStart.Excute();
             gameStartTime = UtilsTime.GetNowSecond();
             SendStatistics(AnalyticsManager.AnalyticsType.GameTimes, 1);
-            //每天首次玩游戏
-            SingerObject<TaskManager>.inst.NotifyCheckCanComplete(1, SingerObject<TaskManager>.inst.GetTypeValue(1)+1);
         }
 
 

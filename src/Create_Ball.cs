@@ -97,10 +97,10 @@ public class Create_Ball : GameElement
 		bulletGO = Instantiate(Ball, CreatePos, Quaternion.Euler(0, 0, 180), WorkPool);
 		Gaming_Cannon.instance.Ball_Num++;
 		int num = SingerObject<TaskManager>.inst.GetTypeValue(4);
-		// Post-increment passes the value read, not one more.
-		SingerObject<TaskManager>.inst.NotifyCheckCanComplete(4, num++);
+		// Pre-increment passes the count with this ball.
+		SingerObject<TaskManager>.inst.NotifyCheckCanComplete(4, ++num);
 		int num2 = SingerObject<TaskManager>.inst.GetTypeValue(2);
-		SingerObject<TaskManager>.inst.NotifyCheckCanComplete(2, num2++);
+		SingerObject<TaskManager>.inst.NotifyCheckCanComplete(2, ++num2);
 	}
 
 	public void CreateTempBall(bool IsTemp)

@@ -176,10 +176,10 @@ public class Gaming_Ball : GameElement
 			}
 			SingerObject<BownManager>.inst.GetBown (BoomID, collision.collider.transform.position, false);
 			int _hitBrick = SingerObject<TaskManager> .inst.GetTypeValue (5);
-			// The post-increment passes the value before adding one.
-			SingerObject<TaskManager> .inst.NotifyCheckCanComplete (5, _hitBrick ++);
+			// The pre-increment passes the count with this brick.
+			SingerObject<TaskManager> .inst.NotifyCheckCanComplete (5, ++_hitBrick);
 			int _draw = SingerObject<TaskManager> .inst.GetTypeValue (3);
-			SingerObject<TaskManager> .inst.NotifyCheckCanComplete (3, _draw ++);
+			SingerObject<TaskManager> .inst.NotifyCheckCanComplete (3, ++_draw);
 			// Moving the brick to the idle pool lets Create_Brick reuse it and frees room under
 			// the 63 cap.
 			collision.collider.transform.SetParent (Create_Brick.instance.IdleBrickPool);

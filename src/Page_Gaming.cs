@@ -84,6 +84,7 @@ public class Page_Gaming : Page_GamingAutoProduce {
 		SingerObject<AnalyticsManager>.inst.SendAnalytics(AnalyticsManager.AnalyticsType.GameTimes,ppa);
 		UplTV_Main.instance.ShowBannerAds();
 		GameEvent.instance.NotifyPlay();
+		CB.StartGame();
     }
 
     protected override void ReLoad()

@@ -19,6 +19,7 @@ class Host
             UseShellExecute = false,
         };
         psi.Environment["GAME_DATA"] = Data;
+        psi.Environment["GAME_SEED"] = "1";
         using var process = Process.Start(psi);
         process.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
         process.StandardInput.Close();
@@ -41,6 +42,13 @@ class Host
         }
         if (current != null) shows.Add(current);
         return shows;
+    }
+
+    /// <summary>The text of a label or the name of a sprite in a page's lines.</summary>
+    public static string Value(string page, string path)
+    {
+        string line = page.Split('\n').First(l => l.StartsWith("  " + path + " "));
+        return line.Substring(path.Length + 3).Split(' ')[0].Trim('"');
     }
 
     /// <summary>The lines of one page in a `show`.</summary>

@@ -25,6 +25,8 @@ static class Setup
         SingerObject<SkinManager>.inst.Init();
         SingerObject<TaskManager>.inst.Init();
         SingerObject<MoneyManager>.inst.Init();
+        SingerMonoObject<SoundManager>.inst.Init();
+        SingerObject<ShakeManager>.inst.Init();
         if (CacheDate.instance == null)
         {
             new GameObject("CacheDate").AddComponent<CacheDate>();

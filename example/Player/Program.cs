@@ -5,7 +5,8 @@
 //               paths leave out "(Clone)"; the last one found, on the top page, is taken)
 //   swipe DX    one frame of a touch moved by DX      key escape    one frame with Escape pressed
 //   pause       the app goes to the background        resume        it comes back
-//   show        each active page: its labels' text, its sprites' names and what can be tapped
+//   show        each active page: its labels' text, its sprites' names (and angles, where turned)
+//               and what can be tapped
 //   quit        (also at the end of input) pauses the app, saves PlayerPrefs and ends
 using System;
 using System.Collections.Generic;
@@ -107,9 +108,12 @@ static class Program
                     if (label != null) parts.Add("\"" + label.text + "\"");
                     if (sprite != null && sprite.spriteName != "") parts.Add("sprite=" + sprite.spriteName);
                     if (box != null && box.enabled) parts.Add("[tap]");
+                    float angle = t.localRotation.eulerAngles.z;
+                    if (sprite != null && Math.Abs(angle - 180) < 179.5f) parts.Add("rot=" + Math.Round(angle > 180 ? angle - 360 : angle));
                     if (parts.Count > 0) Console.WriteLine("  " + path + " " + string.Join(" ", parts));
                 });
         }
+        Console.WriteLine();
     }
 
     static IEnumerable<Transform> Children(Transform t)

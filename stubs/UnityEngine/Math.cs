@@ -139,7 +139,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random();
+        /// <summary>The setting GAME_SEED makes a run repeat itself.</summary>
+        static System.Random rng = int.TryParse(Environment.GetEnvironmentVariable("GAME_SEED"), out int seed) ? new System.Random(seed) : new System.Random();
         public static void InitState(int seed) { rng = new System.Random(seed); }
         /// <summary>max excluded.</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }

@@ -68,28 +68,42 @@ namespace UnityEngine
     {
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
+        /// <summary>A collider's shape in world units, read once a step.</summary>
+        class Shape
+        {
+            public Collider2D collider;
+            public string tag;
+            public Rigidbody2D body;
+            public Vector2 center, half;
+            public float radius;
+            public bool circle;
+        }
+
         internal static void Step()
         {
-            var colliders = new List<Collider2D>();
+            var shapes = new List<Shape>();
             foreach (var b in Engine.behaviours)
-                if (b is Collider2D c && c.isActiveAndEnabled) colliders.Add(c);
+                if (b is Collider2D c && c.isActiveAndEnabled)
+                {
+                    var s = new Shape { collider = c, tag = c.tag, body = c.Body, center = c.Center, circle = c is CircleCollider2D };
+                    if (c is CircleCollider2D cc) s.radius = cc.Radius; else s.half = ((BoxCollider2D)c).Half;
+                    shapes.Add(s);
+                }
             var now = new HashSet<(Collider2D, Collider2D)>();
             var events = new List<(Collider2D, Collider2D, Vector2, Vector2, bool)>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            for (int i = 0; i < shapes.Count; i++)
+                for (int j = i + 1; j < shapes.Count; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    if (a.tag == b.tag) continue;
-                    Rigidbody2D ba = a.Body, bb = b.Body;
-                    if (ba == null && bb == null) continue;
+                    Shape a = shapes[i], b = shapes[j];
+                    if (a.tag == b.tag || (a.body == null && b.body == null)) continue;
                     if (!Overlap(a, b, out Vector2 normal, out float depth, out Vector2 point)) continue;
-                    bool pushA = ba != null && !ba.isKinematic, pushB = bb != null && !bb.isKinematic;
+                    bool pushA = a.body != null && !a.body.isKinematic, pushB = b.body != null && !b.body.isKinematic;
                     float share = pushA && pushB ? depth / 2 : depth;
-                    if (pushA) a.transform.position = a.transform.position + (Vector3)(normal * share);
-                    if (pushB) b.transform.position = b.transform.position - (Vector3)(normal * share);
-                    var key = (a, b);
+                    if (pushA) { a.collider.transform.position = a.collider.transform.position + (Vector3)(normal * share); a.center = a.center + normal * share; }
+                    if (pushB) { b.collider.transform.position = b.collider.transform.position - (Vector3)(normal * share); b.center = b.center - normal * share; }
+                    var key = (a.collider, b.collider);
                     now.Add(key);
-                    events.Add((a, b, normal, point, !touching.Contains(key)));
+                    events.Add((a.collider, b.collider, normal, point, !touching.Contains(key)));
                 }
             touching = now;
             foreach (var (a, b, normal, point, enter) in events)
@@ -113,44 +127,43 @@ namespace UnityEngine
         }
 
         /// <summary>The normal points from b to a.</summary>
-        static bool Overlap(Collider2D a, Collider2D b, out Vector2 normal, out float depth, out Vector2 point)
+        static bool Overlap(Shape a, Shape b, out Vector2 normal, out float depth, out Vector2 point)
         {
             normal = default(Vector2); depth = 0; point = default(Vector2);
-            if (a is CircleCollider2D ca && b is CircleCollider2D cb)
+            if (a.circle && b.circle)
             {
-                Vector2 d = ca.Center - cb.Center;
-                float dist = d.magnitude, r = ca.Radius + cb.Radius;
+                Vector2 d = a.center - b.center;
+                float dist = d.magnitude, r = a.radius + b.radius;
                 if (dist >= r) return false;
                 normal = dist > 1e-6f ? d * (1 / dist) : new Vector2(0, 1);
                 depth = r - dist;
-                point = cb.Center + normal * cb.Radius;
+                point = b.center + normal * b.radius;
                 return true;
             }
-            if (a is BoxCollider2D && b is CircleCollider2D)
+            if (!a.circle && b.circle)
             {
                 bool hit = Overlap(b, a, out normal, out depth, out point);
                 normal = normal * -1;
                 return hit;
             }
-            if (a is CircleCollider2D c && b is BoxCollider2D box)
+            if (a.circle)
             {
-                Vector2 center = c.Center, bc = box.Center, h = box.Half;
+                Vector2 center = a.center, bc = b.center, h = b.half;
                 var closest = new Vector2(Mathf.Clamp(center.x, bc.x - h.x, bc.x + h.x), Mathf.Clamp(center.y, bc.y - h.y, bc.y + h.y));
                 Vector2 d = center - closest;
-                float dist = d.magnitude, r = c.Radius;
+                float dist = d.magnitude;
                 point = closest;
                 if (dist > 1e-6f)
                 {
-                    if (dist >= r) return false;
+                    if (dist >= a.radius) return false;
                     normal = d * (1 / dist);
-                    depth = r - dist;
+                    depth = a.radius - dist;
                     return true;
                 }
-                return Inside(center - bc, h, r, out normal, out depth);
+                return Inside(center - bc, h, a.radius, out normal, out depth);
             }
-            var ba2 = (BoxCollider2D)a; var bb2 = (BoxCollider2D)b;
-            point = bb2.Center;
-            return Inside(ba2.Center - bb2.Center, bb2.Half + ba2.Half, 0, out normal, out depth);
+            point = b.center;
+            return Inside(a.center - b.center, b.half + a.half, 0, out normal, out depth);
         }
 
         /// <summary>A point at offset d inside a box of half size h: the way out through the nearest side.</summary>
