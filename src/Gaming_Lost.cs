@@ -17,7 +17,8 @@ public class Gaming_Lost : MonoBehaviour
 	void OnCollisionEnter2D (Collision2D collision)
 	{
 		//注：只判定一次失败
-		if (IsLost) {
+		// Once revived, the revive page is not offered again.
+		if (IsLost && !Gaming_Respawn.instance.IsSecondDead) {
 			if (collision.collider.tag == "Brick") {
 				Page_Revive.inst.Show ();
 				Page_Gaming.inst.CB.Stop ();
