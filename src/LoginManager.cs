@@ -19,7 +19,7 @@ public class LoginManager:SingerObject<LoginManager>
         {
             prevTimeStr = nowStr;
             //检查登陆任务
-            SingerObject<TaskManager>.inst.NotifyCheckCanComplete(0, SingerObject<TaskManager>.inst.GetTypeValue(1));
+            SingerObject<TaskManager>.inst.NotifyCheckCanComplete(0, SingerObject<TaskManager>.inst.GetTypeValue(0) + 1);
             Save();
         }
     }

@@ -5,7 +5,7 @@ public class ZipTool
 
 	public static void UnZip (string sourcePath, string targetDirPath)  
 	{
-
+		ZipFile.ExtractToDirectory (sourcePath, targetDirPath, true);
     }
 
 }
