@@ -40,6 +40,7 @@ public class PublicCallTests
     public void SoundAndVibrationFollowTheirSwitches()
     {
         var sound = SingerMonoObject<SoundManager>.inst;
+        foreach (var source in sound.GetComponents<AudioSource>()) source.played = null;
         sound.IsOneToggle = true;
         sound.IsOpenSe = false;
         sound.PlaySe(SoundClassify.SeType.SE1);

@@ -63,8 +63,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -175,7 +173,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopAllCoroutines() { coroutines.Clear(); }
     }
 
     public class YieldInstruction { }

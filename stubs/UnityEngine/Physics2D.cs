@@ -7,10 +7,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>The UI kit's click target.</summary>
-    public class BoxCollider : Behaviour
-    {
-        public Vector3 size = Vector3.one;
-    }
+    public class BoxCollider : Behaviour { }
 
     public class Rigidbody2D : Component
     {
@@ -51,17 +48,13 @@ namespace UnityEngine
     public struct ContactPoint2D
     {
         public Vector2 normal;
-        public Vector2 point;
     }
 
     public class Collision2D
     {
         /// <summary>The other side.</summary>
         public Collider2D collider;
-        public Collider2D otherCollider;
         public ContactPoint2D[] contacts;
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics2D
@@ -90,46 +83,45 @@ namespace UnityEngine
                     shapes.Add(s);
                 }
             var now = new HashSet<(Collider2D, Collider2D)>();
-            var events = new List<(Collider2D, Collider2D, Vector2, Vector2, bool)>();
+            var events = new List<(Collider2D, Collider2D, Vector2, bool)>();
             for (int i = 0; i < shapes.Count; i++)
                 for (int j = i + 1; j < shapes.Count; j++)
                 {
                     Shape a = shapes[i], b = shapes[j];
                     if (a.tag == b.tag || (a.body == null && b.body == null)) continue;
-                    if (!Overlap(a, b, out Vector2 normal, out float depth, out Vector2 point)) continue;
+                    if (!Overlap(a, b, out Vector2 normal, out float depth)) continue;
                     bool pushA = a.body != null && !a.body.isKinematic, pushB = b.body != null && !b.body.isKinematic;
                     float share = pushA && pushB ? depth / 2 : depth;
                     if (pushA) { a.collider.transform.position = a.collider.transform.position + (Vector3)(normal * share); a.center = a.center + normal * share; }
                     if (pushB) { b.collider.transform.position = b.collider.transform.position - (Vector3)(normal * share); b.center = b.center - normal * share; }
                     var key = (a.collider, b.collider);
                     now.Add(key);
-                    events.Add((a.collider, b.collider, normal, point, !touching.Contains(key)));
+                    events.Add((a.collider, b.collider, normal, !touching.Contains(key)));
                 }
             touching = now;
-            foreach (var (a, b, normal, point, enter) in events)
+            foreach (var (a, b, normal, enter) in events)
             {
                 string message = enter ? "OnCollisionEnter2D" : "OnCollisionStay2D";
-                Deliver(a, b, normal, point, message);
-                Deliver(b, a, normal * -1, point, message);
+                Deliver(a, b, normal, message);
+                Deliver(b, a, normal * -1, message);
             }
         }
 
-        static void Deliver(Collider2D self, Collider2D other, Vector2 normal, Vector2 point, string message)
+        static void Deliver(Collider2D self, Collider2D other, Vector2 normal, string message)
         {
             if (!self.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy) return;
             var collision = new Collision2D
             {
                 collider = other,
-                otherCollider = self,
-                contacts = new[] { new ContactPoint2D { normal = normal, point = point } }
+                contacts = new[] { new ContactPoint2D { normal = normal } }
             };
             self.gameObject.SendMessage(message, collision);
         }
 
         /// <summary>The normal points from b to a.</summary>
-        static bool Overlap(Shape a, Shape b, out Vector2 normal, out float depth, out Vector2 point)
+        static bool Overlap(Shape a, Shape b, out Vector2 normal, out float depth)
         {
-            normal = default(Vector2); depth = 0; point = default(Vector2);
+            normal = default(Vector2); depth = 0;
             if (a.circle && b.circle)
             {
                 Vector2 d = a.center - b.center;
@@ -137,12 +129,11 @@ namespace UnityEngine
                 if (dist >= r) return false;
                 normal = dist > 1e-6f ? d * (1 / dist) : new Vector2(0, 1);
                 depth = r - dist;
-                point = b.center + normal * b.radius;
                 return true;
             }
             if (!a.circle && b.circle)
             {
-                bool hit = Overlap(b, a, out normal, out depth, out point);
+                bool hit = Overlap(b, a, out normal, out depth);
                 normal = normal * -1;
                 return hit;
             }
@@ -152,7 +143,6 @@ namespace UnityEngine
                 var closest = new Vector2(Mathf.Clamp(center.x, bc.x - h.x, bc.x + h.x), Mathf.Clamp(center.y, bc.y - h.y, bc.y + h.y));
                 Vector2 d = center - closest;
                 float dist = d.magnitude;
-                point = closest;
                 if (dist > 1e-6f)
                 {
                     if (dist >= a.radius) return false;
@@ -162,7 +152,6 @@ namespace UnityEngine
                 }
                 return Inside(center - bc, h, a.radius, out normal, out depth);
             }
-            point = b.center;
             return Inside(a.center - b.center, b.half + a.half, 0, out normal, out depth);
         }
 
