@@ -53,13 +53,13 @@ public class Gaming_Cannon : GameElement
 			if (Input.GetTouch (0).phase == TouchPhase.Moved) {
 				// A horizontal swipe turns the cannon; swiping right turns it clockwise.
 				Cannon.Rotate (new Vector3 (0, 0, 1), Input.touches [0].deltaPosition.x * -RotSpeed);
-				// The limit is on the raw quaternion z value, not degrees; 0.6 is about 74
-				// degrees, but w is not renormalised.
+				// The limit is on the quaternion z value, not degrees; 0.6 with w set to keep the
+				// rotation a unit one is about 74 degrees, however far one swipe turns.
 				if (Cannon.rotation.z > ClampRot) {
-					Cannon.rotation = new Quaternion (Cannon.rotation.x, Cannon.rotation.y, ClampRot, Cannon.rotation.w);
+					Cannon.rotation = new Quaternion (Cannon.rotation.x, Cannon.rotation.y, ClampRot, Mathf.Sqrt (1 - ClampRot * ClampRot));
 				}
 				if (Cannon.rotation.z < -ClampRot) {
-					Cannon.rotation = new Quaternion (Cannon.rotation.x, Cannon.rotation.y, -ClampRot, Cannon.rotation.w);
+					Cannon.rotation = new Quaternion (Cannon.rotation.x, Cannon.rotation.y, -ClampRot, Mathf.Sqrt (1 - ClampRot * ClampRot));
 				}
 			}
 		}

@@ -21,7 +21,6 @@ public class ListView : MonoBehaviour
             {
                 ListItem it = Instantiate(source, transform).MayComponent<ListItem>();
                 items.Add(it);
-                it.gameObject.SetActive(true);
                 OnInitItemEvent.Excute(it);
             }
             items[i].gameObject.SetActive(true);

@@ -13,7 +13,7 @@ public class PlayJobTests
     public void PlayMakesBricksTurnsTheCannonFiresAndPays()
     {
         var commands = new[] { "tap Ok", "tap BG", "tick 3", "show", "swipe 100", "show" }
-            .Concat(Host.Repeat("swipe -10", 40)).Concat(new[] { "show", "swipe 300", "wait 20", "show" })
+            .Concat(new[] { "swipe -1000", "show", "swipe 1000", "show", "swipe -300", "wait 20", "show" })
             .Concat(Enumerable.Range(0, 20).SelectMany(i => new[] { "tick 5", "show" }))
             .Concat(new[] { "tap Btn_Pause", "tap Menu", "show" });
         var shows = Host.Shows(new Host().Run(commands.ToArray()));
@@ -21,17 +21,18 @@ public class PlayJobTests
         string first = Host.Page(shows[0], "Page_Gaming");
         Assert.Equal(7, first.Split('\n').Count(l => l.StartsWith("  CreateManager/BrickPool/Brick_Square/Label \"7\"")));
         Assert.Contains("Down/Cannon/Barrel sprite=cannon rot=-25", shows[1]);
-        // Swiping on, the cannon stops at its limit of about 74 degrees.
-        Assert.InRange(int.Parse(shows[2].Split("Barrel sprite=cannon rot=")[1].Split('\n')[0]), 72, 78);
+        // However far a swipe goes, the cannon stops at its limit of about 74 degrees.
+        Assert.Contains("Down/Cannon/Barrel sprite=cannon rot=74", shows[2]);
+        Assert.Contains("Down/Cannon/Barrel sprite=cannon rot=-74", shows[3]);
 
-        string played = Host.Page(shows[3], "Page_Gaming");
+        string played = Host.Page(shows[4], "Page_Gaming");
         int crystals = Number(played, "Top/Crystal/Label");
         Assert.True(Number(played, "Top/Score/Label") > 0);
         Assert.True(crystals > 0);
         Assert.Contains("BallManager/WorkPool/Ball/Sprite sprite=BallSkin0", played);
         Assert.True(Number(played, "Down/Cannon/Num") >= 5);
-        Assert.Contains(shows.Skip(4).Take(20), s => s.Contains("CreateManager/BoomGO/bown1 sprite=bown"));
-        Assert.Equal(10 + Number(Host.Page(shows[23], "Page_Gaming"), "Top/Crystal/Label"), Number(Host.Page(shows[24], "Page_Main"), "Crystal/CrystalLabel"));
+        Assert.Contains(shows.Skip(5).Take(20), s => s.Contains("CreateManager/BoomGO/bown1 sprite=bown"));
+        Assert.Equal(10 + Number(Host.Page(shows[24], "Page_Gaming"), "Top/Crystal/Label"), Number(Host.Page(shows[25], "Page_Main"), "Crystal/CrystalLabel"));
     }
 
     [Fact]

@@ -128,6 +128,7 @@ namespace UnityEngine
         public const float Deg2Rad = (float)(Math.PI / 180);
         public const float Rad2Deg = (float)(180 / Math.PI);
         public static float Abs(float v) { return Math.Abs(v); }
+        public static float Sqrt(float v) { return (float)Math.Sqrt(v); }
         public static int Abs(int v) { return Math.Abs(v); }
         public static int FloorToInt(float v) { return (int)Math.Floor(v); }
         public static int RoundToInt(float v) { return (int)Math.Round(v, MidpointRounding.ToEven); }
