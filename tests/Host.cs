@@ -51,6 +51,11 @@ class Host
         return line.Substring(path.Length + 3).Split(' ')[0].Trim('"');
     }
 
+    public static int Number(string page, string path)
+    {
+        return int.Parse(Value(page, path));
+    }
+
     /// <summary>The lines of one page in a `show`.</summary>
     public static string Page(string show, string page)
     {

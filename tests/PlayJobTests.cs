@@ -4,11 +4,6 @@ using Xunit;
 /// <summary>Jobs 6 and 7 through the host: play, and pause, resume and menu.</summary>
 public class PlayJobTests
 {
-    static int Number(string page, string path)
-    {
-        return int.Parse(Host.Value(page, path));
-    }
-
     [Fact]
     public void PlayMakesBricksTurnsTheCannonFiresAndPays()
     {
@@ -26,13 +21,13 @@ public class PlayJobTests
         Assert.Contains("Down/Cannon/Barrel sprite=cannon rot=-74", shows[3]);
 
         string played = Host.Page(shows[4], "Page_Gaming");
-        int crystals = Number(played, "Top/Crystal/Label");
-        Assert.True(Number(played, "Top/Score/Label") > 0);
+        int crystals = Host.Number(played, "Top/Crystal/Label");
+        Assert.True(Host.Number(played, "Top/Score/Label") > 0);
         Assert.True(crystals > 0);
         Assert.Contains("BallManager/WorkPool/Ball/Sprite sprite=BallSkin0", played);
-        Assert.True(Number(played, "Down/Cannon/Num") >= 5);
+        Assert.True(Host.Number(played, "Down/Cannon/Num") >= 5);
         Assert.Contains(shows.Skip(5).Take(20), s => s.Contains("CreateManager/BoomGO/bown1 sprite=bown"));
-        Assert.Equal(10 + Number(Host.Page(shows[24], "Page_Gaming"), "Top/Crystal/Label"), Number(Host.Page(shows[25], "Page_Main"), "Crystal/CrystalLabel"));
+        Assert.Equal(10 + Host.Number(Host.Page(shows[24], "Page_Gaming"), "Top/Crystal/Label"), Host.Number(Host.Page(shows[25], "Page_Main"), "Crystal/CrystalLabel"));
     }
 
     [Fact]
@@ -46,7 +41,7 @@ public class PlayJobTests
         Assert.NotNull(Host.Page(shows[0], "Page_Pause"));
         Assert.Equal(Host.Value(paused, "Top/Score/Label"), Host.Value(Host.Page(shows[1], "Page_Gaming"), "Top/Score/Label"));
         Assert.Null(Host.Page(shows[2], "Page_Pause"));
-        Assert.True(Number(Host.Page(shows[2], "Page_Gaming"), "Top/Score/Label") > Number(paused, "Top/Score/Label"));
+        Assert.True(Host.Number(Host.Page(shows[2], "Page_Gaming"), "Top/Score/Label") > Host.Number(paused, "Top/Score/Label"));
         Assert.Null(Host.Page(shows[3], "Page_Pause"));
         Assert.NotNull(Host.Page(shows[4], "Page_Pause"));
         Assert.Null(Host.Page(shows[5], "Page_Gaming"));
