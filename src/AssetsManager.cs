@@ -57,7 +57,9 @@ public class AssetsManager : SingerObject<AssetsManager> {
         AssetBundle ab=  AssetBundle.LoadFromFile(string.Format("{0}/resources/{1}", Application.persistentDataPath, path));
         if (ab!=null)
         {
-            return ab.LoadAsset<T>(Path.GetFileName(path));
+            T asset = ab.LoadAsset<T>(Path.GetFileName(path));
+            ab.Unload(false);
+            return asset;
         }
 
         return null;

@@ -284,6 +284,8 @@ public class Create_Brick : CKGame
 						SetBrickSP (obj, 2, "FirePower", false, true);
 					} else if (blockBaseDataList [i].buffType == BlockProduceManager.BuffType.Stop) {
 						SetBrickSP (obj, 3, "Freeze", false, true);
+					} else {
+						SetBrickSP (obj, 0, "Crystal", true, false);
 					}
 					break;
 				case BlockProduceManager.BlockType.Circle:

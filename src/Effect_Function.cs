@@ -93,6 +93,7 @@ public class Effect_Function : GameElement
 		// A stage other than these three keeps the range of the previous call.
 		effect_label.gameObject.SetActive (true);
 		IsCount = true;
+		mDelta = 0f;
 		if (stage == Effect_Function.EffectStage.Freeze) {
 			begin = 0;
 			end = 46;

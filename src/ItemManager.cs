@@ -24,7 +24,8 @@ public class ItemManager : SingerObject<ItemManager>
         int intType = (int)type;
         items.DicDoSomething((k, v) => {
 
-            if (k<=intType)
+            // Each type holds the ids below its bound and from the bound before it.
+            if (k<intType && k>=intType-itemType)
             {
                 ids.Add(k);
             }
@@ -41,21 +42,21 @@ public class ItemManager : SingerObject<ItemManager>
     const int moneyType= 30000;
     public bool IsNormalItem(int id)
     {
-        return id <= itemType;
+        return id < itemType;
 
     }
 
     public bool IsSkin(int id)
     {
 
-        return id <= skinType && !IsNormalItem(id);
+        return id < skinType && !IsNormalItem(id);
 
     }
 
     public bool IsMoney(int id)
     {
 
-        return id <= moneyType && id>skinType;
+        return id < moneyType && id>=skinType;
 
     }
     
@@ -150,6 +151,8 @@ public class ItemManager : SingerObject<ItemManager>
     /// <param name="count"></param>
     public void AddItem(int id, int count)
     {
+        // An item never owned before starts from 0.
+        itemCounts.TryAdd(id, 0);
         if (itemCounts.ContainsKey(id))
         {
             itemCounts[id] += count;
@@ -220,8 +223,6 @@ public class ItemManager : SingerObject<ItemManager>
 
         //解析缓存
         itemCounts = UtilsTableData.GetIntIntDatasFromCache(CacheName);
-        // Every item of the table has a count, so AddItem and UseItem find it.
-        items.DicDoSomething((id, it) => { if (!itemCounts.ContainsKey(id)) itemCounts[id] = 0; });
 
     }
 

@@ -47,7 +47,7 @@ public class Page_Main : Page_MainAutoProduce {
 		EnterTimes = PlayerPrefs.GetInt ("EnterApp");
 		EnterTimes ++;
 		PlayerPrefs.SetInt ("EnterApp", EnterTimes);
-		SingerObject<AnalyticsManager>.inst.SendAnalytics (AnalyticsManager.AnalyticsType.GameTimes, EnterTimes);
+		SingerObject<AnalyticsManager>.inst.SendAnalytics (AnalyticsManager.AnalyticsType.EnterApp, EnterTimes);
 		if(AlgorAdsMain.instance.HasReadyIcon())
 		{
 			Extension.gameObject.SetActive(true);
@@ -83,8 +83,8 @@ public class Page_Main : Page_MainAutoProduce {
     protected override void DoShow()
     {
 		GameEvent.instance.NotifyMainPage();
-		// The sign reward row is Days/6+1, so days 0 to 5 read row 1.
-		SetText (NextLabel, "+" + SignList.inst.list [CacheDate.instance.Days / 6 + 1].value);
+		// The next day's row in the six-day cycle of the sign page.
+		SetText (NextLabel, "+" + SignList.inst.list [CacheDate.instance.Days % 6].value);
         SetText(CrystalLabel,SingerObject<MoneyManager>.inst.GetMoney(MoneyManager.MoneyType.Money1));
 		SetText(BatteryLabel, CacheDate.instance.Balls);
 		SetText(BestLabel, CacheDate.instance.Score);

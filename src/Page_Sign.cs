@@ -32,11 +32,11 @@ public class Page_Sign : Page_SignAutoProduce
 
         var _days = CacheDate.instance.Days;
         // Computed once, in DoInit, so a later change to CacheDate.Days is not picked up while
-        // this window instance lives.
-        _days = _days > 6 ? _days / 6 : _days;
+        // this window instance lives. Days wrap in a cycle of six.
+        _days = _days > 6 ? (_days - 1) % 6 + 1 : _days;
 
-        // Counts the rows as they are displayed, so the row number is the 1-based day. It is never
-        // reset, so this relies on the list being displayed only once.
+        // Counts the rows as they are displayed, so the row number is the 1-based day; it starts
+        // over after the last row, so each display of the list counts from 1.
         int num = 0;
         Ok.OnClick = go =>
         {
@@ -56,7 +56,7 @@ public class Page_Sign : Page_SignAutoProduce
         };
         listView.OnDisplayItemEvent = (it, obj) =>
         {
-            num++;
+            num = num % SignList.inst.list.Count + 1;
             var og = obj.TransformObj<object,int>();
             SetText(it.GetCustomObj<UILabel>("label"), "+" + og);
             // Current day gets "day2", past days "day3", future days "day1".

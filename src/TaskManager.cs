@@ -101,7 +101,7 @@ public class TaskManager : SingerObject<TaskManager>
         SingerObject<EventDispatcher>.inst.DispatchEvent(EventKey.NotifyTaskComplete,t);
         if (SingerObject<ItemManager>.inst.IsMoney(t.rewardId))
         {
-            SingerObject<MoneyManager>.inst.AddMoney(t.rewardCount, (MoneyManager.MoneyType)(t.rewardCount-20000));
+            SingerObject<MoneyManager>.inst.AddMoney(t.rewardCount, (MoneyManager.MoneyType)(t.rewardId-20000));
         }
         else
         {
@@ -116,7 +116,10 @@ public class TaskManager : SingerObject<TaskManager>
     {
         foreach (var item in TaskList.inst.list)
         {
-            CompleteTask(item);
+            if (!IsCompleted(item))
+            {
+                CompleteTask(item);
+            }
         }
 
     }

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -28,6 +29,15 @@ public class MenuJobTests
         var again = Host.Shows(host.Run("tick 2", "show")).Single();
         Assert.Null(Host.Page(again, "Page_Sign"));
         Assert.Contains("Crystal/CrystalLabel \"10\"", Host.Page(again, "Page_Main"));
+
+        // The eleventh day is the fifth of the six-day cycle.
+        var later = new Host();
+        Directory.CreateDirectory(later.Data);
+        File.WriteAllText(Path.Combine(later.Data, "playerprefs.json"), "{\"Days\":\"10\",\"Date\":\"2000-01-01\"}");
+        var eleventh = Host.Shows(later.Run("show", "tap Ok", "show"));
+        Assert.Contains("bg sprite=day2\n  listView/item/day sprite=5", Host.Page(eleventh[0], "Page_Sign"));
+        Assert.Contains("Next/NextLabel \"+60\"", Host.Page(eleventh[0], "Page_Main"));
+        Assert.Contains("Crystal/CrystalLabel \"50\"", Host.Page(eleventh[1], "Page_Main"));
     }
 
     [Fact]

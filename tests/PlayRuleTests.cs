@@ -93,6 +93,26 @@ public class PlayRuleTests : IDisposable
     }
 
     [Fact]
+    public void AReusedHexagonBrickKeepsNoIconOfAnEarlierBuff()
+    {
+        Create_Ball.instance.enabled = false;
+        Seconds(0.05f);
+        var create = Create_Brick.instance;
+        for (int reused = 0; reused < 5; reused++)
+        {
+            Transform hex;
+            while ((hex = create.BrickPool.Find("Brick_Sexangle(Clone)")) == null) create.CreateBrick();
+            // A hexagon only ever carries the crystal; the freeze icon stands for one left over.
+            var special = hex.Find("Special").GetComponent<UISprite>();
+            special.spriteName = "Freeze";
+            hex.SetParent(create.IdleBrickPool);
+            hex.gameObject.SetActive(false);
+            while (!hex.gameObject.activeSelf) create.CreateBrick();
+            Assert.Equal("Crystal", special.spriteName);
+        }
+    }
+
+    [Fact]
     public void AnAddBallBrickAddsABallAndCountsIt()
     {
         Seconds(0.5f);

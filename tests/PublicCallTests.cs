@@ -90,8 +90,10 @@ public class PublicCallTests
         items.UseItem(10002, 1);
 
         Assert.Equal(2, items.GetItemCount(10002));
-        Assert.Equal(0, items.GetItemCount(99999));
-        Assert.Equal(new[] { "10002,3", "10002,-1", "use 10002,1" }, seen);
+        Assert.Equal(1, items.GetItemCount(99999));
+        Assert.Equal(new[] { "10002,3", "10002,-1", "use 10002,1", "99999,1" }, seen);
+        Assert.Equal(10, items.GetItemIdsByType(ItemManager.ItemType.Skin).Count);
+        Assert.Empty(items.GetItemIdsByType(ItemManager.ItemType.Normal));
 
         string bought = null;
         PurchaseManager.inst.OnBuySuccess = id => bought = id;

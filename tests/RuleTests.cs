@@ -101,6 +101,9 @@ public class RuleTests
         // The highest value counted is kept.
         Assert.Equal(ownBalls.value + 1, tasks.GetTypeValue(9));
         Assert.Equal("Own " + ownBalls.value + " balls", tasks.GetDesc(ownBalls));
+        // A money reward pays the currency of its id.
+        tasks.CompleteTask(new Task { id = 100, rewardId = 20000, rewardCount = 50 });
+        Assert.Equal(50, SingerObject<MoneyManager>.inst.GetMoney(MoneyManager.MoneyType.Money1));
 
         tasks.Save();
         SingerObject<ItemManager>.inst.Save();
@@ -140,5 +143,18 @@ public class RuleTests
         Assert.Equal(2, skins.GetItemSkinId(11002));
         Assert.Equal(new List<int> { 0, 1, 2, 3, 4, 5 }, skins.skins[SkinClassify.SkinType.None]);
         Assert.Equal(new List<int> { 0, 1, 2, 3 }, skins.skins[SkinClassify.SkinType.Theme]);
+    }
+
+    [Fact]
+    public void TheSignPageNumbersItsRowsFromOneEachTimeItShows()
+    {
+        SingerObject<UIManager>.inst.Init();
+        var sign = Page_Sign.inst;
+        sign.Show();
+        sign.Hide();
+        sign.Show();
+        for (int i = 0; i < SignList.inst.list.Count; i++)
+            Assert.Equal((i + 1).ToString(), sign.listView.GetListItem(i).GetCustomObj<UISprite>("day").spriteName);
+        sign.Hide();
     }
 }
