@@ -152,13 +152,9 @@ public class ItemManager : SingerObject<ItemManager>
     public void AddItem(int id, int count)
     {
         // An item never owned before starts from 0.
-        itemCounts.TryAdd(id, 0);
-        if (itemCounts.ContainsKey(id))
-        {
-            itemCounts[id] += count;
-            OnItemCountChange.Excute(id, count);
-            SingerObject<EventDispatcher>.inst.DispatchEvent(EventKey.OnItemCountChange, new int[] { id, count });
-        }
+        itemCounts[id] = GetItemCount(id) + count;
+        OnItemCountChange.Excute(id, count);
+        SingerObject<EventDispatcher>.inst.DispatchEvent(EventKey.OnItemCountChange, new int[] { id, count });
     }
 
 
