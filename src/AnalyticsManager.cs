@@ -19,7 +19,7 @@ public class AnalyticsManager : SingerObject<AnalyticsManager>
     public void SendAnalytics(AnalyticsType type, float value)
     {
 
-        GameAnalyticsSDK.GameAnalytics.NewDesignEvent(type.ToString(), (float)value);
+        GameAnalyticsSDK.GameAnalytics.NewDesignEvent(type.ToString(), value);
     }
 
 

@@ -212,7 +212,7 @@ public class BlockProduceManager : SingerObject<BlockProduceManager>
 		if (bt == BlockType.Box || bt == BlockType.Hex)
 		{
 			float num = Random.Range(0f, 100f);
-			if (num < setting.coinProb + setting.incCoinProb * (float)lvl)
+			if (num < setting.coinProb + setting.incCoinProb * lvl)
 			{
 				return BuffType.Money;
 			}

@@ -39,7 +39,7 @@ public class Gaming_Ball : GameElement
 	public void Init ()
 	{
 		if (!IsTemp) {
-			(transform.GetComponentInChildren<UISprite> ()).spriteName = "BallSkin" + SingerObject<SkinManager>.inst.GetItemSkinId (CacheDate.instance.BallSkin);
+			transform.GetComponentInChildren<UISprite> ().spriteName = "BallSkin" + SingerObject<SkinManager>.inst.GetItemSkinId (CacheDate.instance.BallSkin);
 		}
 		game = Page_Gaming.inst.CB;
 		FirePower = Ball_BasicData.instance.FirePower;
@@ -118,8 +118,7 @@ public class Gaming_Ball : GameElement
 		//通过 Reflect 方法，以碰撞点的法线向量计算反射后的方向向量
 		hitPoint = Vector3.Reflect (ballDir, contact.normal);
 		// The reflected direction becomes the ball's new up axis.
-		Quaternion _rot = Quaternion.FromToRotation (Vector3.up, hitPoint);
-		transform.rotation = _rot;
+		transform.rotation = Quaternion.FromToRotation (Vector3.up, hitPoint);
 	}
 
 	void HitBrick (Collision2D collision)
@@ -134,8 +133,7 @@ public class Gaming_Ball : GameElement
 		Gaming_Money.instance.Scores += FirePower;
 
 		//对砖块进行缩放
-		UITweener _uITweener_Scale = ts;
-		UtilsNGUI.PlayTween (_uITweener_Scale, false);
+		UtilsNGUI.PlayTween (ts, false);
 
 		if (gb.Hp <= 0) {
 			switch (UIsp.spriteName) {

@@ -29,11 +29,10 @@ public class Gaming_Brick : GameElement
 
 	public void Init ()
 	{
-		string sprit = (transform.GetComponentInChildren<UISprite> ()).spriteName;
 		// The atlas comes from the chosen block skin, so the sprite names set by Create_Brick must
 		// exist in every skin atlas.
 		string _Path = "BlockSkin/BlockSkin" + SingerObject<SkinManager>.inst.GetItemSkinId (CacheDate.instance.BlockSkin);
-		(transform.Find ("Sprite").GetComponent<UISprite> ()).atlas = Resources.Load<UIAtlas> (_Path);
+		transform.Find ("Sprite").GetComponent<UISprite> ().atlas = Resources.Load<UIAtlas> (_Path);
 		game = Page_Gaming.inst.CB;
 		MaxHp = Hp;
 

@@ -24,7 +24,7 @@ public class ListView : MonoBehaviour
                 OnInitItemEvent.Excute(it);
             }
             items[i].gameObject.SetActive(true);
-            OnDisplayItemEvent.Excute(items[i], (object)datas[i]);
+            OnDisplayItemEvent.Excute(items[i], datas[i]);
         }
         for (int i = datas.Count; i < items.Count; i++)
         {

@@ -40,7 +40,7 @@ public class ShootLine : MonoBehaviour
 		halfWidth -= BallRadius;
 
 		for(int i = 0; i < maxBall; i++) {
-			GameObject go = Instantiate (sources, ballParent) as GameObject;
+			GameObject go = Instantiate (sources, ballParent);
 			go.SetActive(true);
 			go.transform.localPosition = new Vector3 (0, space * i);
 			poses.Add (new Vector3 (0, space * i + StartY));
