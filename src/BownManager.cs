@@ -11,7 +11,6 @@ public class BownManager : SingerObject<BownManager>
     List<int> ids = new List<int>();
 
     private int effDepth=0;
-    static Action<int, int> gy;
 
     public void Init(Transform _parent,int _effDepth)
     {

@@ -111,14 +111,14 @@ public class Gaming_Ball : GameElement
 	{
 		ContactPoint2D contact = collision.contacts [0];
 		//反弹后的方向向量
-		Vector3 hitPoint = Vector3.zero;
+		Vector3 bounceDir = Vector3.zero;
 
 		//刚体瞬时的运动方向向量(在碰撞的瞬间，也就是运动方向向量还未反弹之前的状态)
 		Vector3 ballDir = transform.TransformDirection (Vector3.up);
 		//通过 Reflect 方法，以碰撞点的法线向量计算反射后的方向向量
-		hitPoint = Vector3.Reflect (ballDir, contact.normal);
+		bounceDir = Vector3.Reflect (ballDir, contact.normal);
 		// The reflected direction becomes the ball's new up axis.
-		transform.rotation = Quaternion.FromToRotation (Vector3.up, hitPoint);
+		transform.rotation = Quaternion.FromToRotation (Vector3.up, bounceDir);
 	}
 
 	void HitBrick (Collision2D collision)

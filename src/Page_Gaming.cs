@@ -78,10 +78,10 @@ public class Page_Gaming : Page_GamingAutoProduce {
 		// Start time of this run, in seconds.
 		BeginTime = (int)UtilsTime.GetNowSecond();
 		// Task 1 counts games played; it is bumped once per show.
-		int ppa = SingerObject<TaskManager>.inst.GetTypeValue(1);
-		ppa++;
-		SingerObject<TaskManager>.inst.NotifyCheckCanComplete(1,ppa);
-		SingerObject<AnalyticsManager>.inst.SendAnalytics(AnalyticsManager.AnalyticsType.GameTimes,ppa);
+		int gameTimes = SingerObject<TaskManager>.inst.GetTypeValue(1);
+		gameTimes++;
+		SingerObject<TaskManager>.inst.NotifyCheckCanComplete(1,gameTimes);
+		SingerObject<AnalyticsManager>.inst.SendAnalytics(AnalyticsManager.AnalyticsType.GameTimes,gameTimes);
 		UplTV_Main.instance.ShowBannerAds();
 		GameEvent.instance.NotifyPlay();
 		CB.StartGame();

@@ -300,27 +300,27 @@ Close.OnClick=(GameObject go)=>
             var value = new List<int[]>();
             for (int j = 0; j < _skinDate[i].Count; j++)
             {
-                var a = 0;
-                var b = 0;
+                var current = 0;
+                var target = 0;
                 for (int k = 0; k < TaskList.inst.list.Count; k++)
                 {
                     if (TaskList.inst.list[k].rewardId == _skinDate[i][j])
                     {
-                        a = SingerObject<TaskManager>.inst.GetTypeValue(TaskList.inst.list[k].type);
+                        current = SingerObject<TaskManager>.inst.GetTypeValue(TaskList.inst.list[k].type);
                         if (SingerObject<TaskManager>.inst.IsCompleted(TaskList.inst.list[k]))
                         {
-                            // A completed task stops the search while b is still 0, so the skin
+                            // A completed task stops the search while target is still 0, so the skin
                             // gets null and no bar.
                             break;
                         }
-                        b = TaskList.inst.list[k].value;
+                        target = TaskList.inst.list[k].value;
                     }
-                    if (b > 0)
+                    if (target > 0)
                         break;
                 }
-                if (b > 0)
+                if (target > 0)
                 {
-                    value.Add(new int[] { a, b });
+                    value.Add(new int[] { current, target });
                 }
                 else
                 {
@@ -375,8 +375,8 @@ Close.OnClick=(GameObject go)=>
     /// </summary>
     public void UpdateListItem(Task task, ListView listView, int index, int type, bool enter, int code = 0)
     {
-        var ball = listView.GetListItem(SingerObject<SkinManager>.inst.GetItemSkinId(type == 0 ? CacheDate.instance.BallSkin : CacheDate.instance.BlockSkin));
-        SetSprite(ball.GetCustomObj<UISprite>("base"), "selectNo");
+        var selected = listView.GetListItem(SingerObject<SkinManager>.inst.GetItemSkinId(type == 0 ? CacheDate.instance.BallSkin : CacheDate.instance.BlockSkin));
+        SetSprite(selected.GetCustomObj<UISprite>("base"), "selectNo");
         var it = listView.GetListItem(index);
         SetSprite(it.GetCustomObj<UISprite>("base"), "select");
         if (type == 0)

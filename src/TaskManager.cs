@@ -33,13 +33,13 @@ public class TaskManager : SingerObject<TaskManager>
         {
             return string.Empty;
         }
-        TaskClassify tfr = taskTypes.GetByKey(task.type);
-        if (tfr==null)
+        TaskClassify classify = taskTypes.GetByKey(task.type);
+        if (classify==null)
         {
             return string.Empty;
 
         }
-        return string.Format(tfr.desc, task.value);
+        return string.Format(classify.desc, task.value);
     }
 
     public bool IsCompleted(Task task)
