@@ -258,8 +258,7 @@ public class BlockProduceManager : SingerObject<BlockProduceManager>
 			return false;
 		}
 		bool flag = false;
-		// Columns from 6 on are excluded, matching MAX_X.
-		if (blt == BlockType.None || blt == BlockType.Triangle || x >= 6)
+		if (blt == BlockType.None || blt == BlockType.Triangle || x >= MAX_X)
 		{
 			return flag;
 		}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Security.Cryptography;
 /// <summary>
 /// Pause window: "Menu" leaves the run for the main page, while "Resume" and the pause key both
 /// continue the game and hide this window.

@@ -44,12 +44,12 @@ public class Page_Setting : Page_SettingAutoProduce
         {
             // Flips the setting, then draws the switch from the new value so the sprite and the
             // setting stay the same.
-            SingerMonoObject<SoundManager>.inst.IsOpenSe =SingerMonoObject<SoundManager>.inst.IsOpenSe?false:true;
+            SingerMonoObject<SoundManager>.inst.IsOpenSe = !SingerMonoObject<SoundManager>.inst.IsOpenSe;
             SetSprite(Sound.gameObject.GetComponent<UISprite>(), SingerMonoObject<SoundManager>.inst.IsOpenSe? "on": "off");
         };
         Shock.OnClick=(GameObject go)=>
         {
-            SingerObject<ShakeManager>.inst.IsOpenShake =SingerObject<ShakeManager>.inst.IsOpenShake?false:true;
+            SingerObject<ShakeManager>.inst.IsOpenShake = !SingerObject<ShakeManager>.inst.IsOpenShake;
             SetSprite(Shock.gameObject.GetComponent<UISprite>(), SingerObject<ShakeManager>.inst.IsOpenShake? "on": "off");
         };
         Rank.OnClick=(GameObject go) =>

@@ -62,7 +62,7 @@ public class Page_Sign : Page_SignAutoProduce
             // Current day gets "day2", past days "day3", future days "day1".
             SetSprite(it.GetCustomObj<UISprite>("bg"), _days == num ? "day2" : _days > num ? "day3" : "day1");
             SetSprite(it.GetCustomObj<UISprite>("day"), num.ToString());
-            it.GetCustomObj<Transform>("check").gameObject.SetActive(_days > num ? true : false);
+            it.GetCustomObj<Transform>("check").gameObject.SetActive(_days > num);
         };
     }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using System.Security.Cryptography;
 
 /// <summary>
 /// Skin picker with two tabs, ball skins (index 0) and themes (index 1). Each cell shows its unlock

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 8 and 9 through the host: losing and the revive page, then the game-over page.</summary>
+/// <summary>Through the host: losing and the revive page, then the game-over page.</summary>
 public class EndJobTests
 {
     /// <summary>Plays on, once a second doing what each of the given commands says, until well after the game ends.</summary>

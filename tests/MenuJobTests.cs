@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 1 to 5 through the host: start, daily sign-in, settings, upgrades, skins.</summary>
+/// <summary>Through the host: start, daily sign-in, settings, upgrades, skins.</summary>
 public class MenuJobTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 6 and 7 through the host: play, and pause, resume and menu.</summary>
+/// <summary>Through the host: play, and pause, resume and menu.</summary>
 public class PlayJobTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 10 and 11 through the host: tasks and their rewards, and progress kept across restarts.</summary>
+/// <summary>Through the host: tasks and their rewards, and progress kept across restarts.</summary>
 public class ProgressJobTests
 {
     [Fact]

@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 12: the public calls that no screen makes, in this process.</summary>
+/// <summary>The public calls that no screen makes, in this process.</summary>
 public class PublicCallTests
 {
     public PublicCallTests()
