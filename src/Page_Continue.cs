@@ -25,17 +25,11 @@ public class Page_Continue : Page_ContinueAutoProduce
     int gameCrystals;
     bool isAwarded;
 
-    /// <summary>
-    /// The costs of the next upgrade, as on Page_Level.
-    /// </summary>
-    int BallsCost { get { return (CacheDate.instance.Balls - 5) * 10 + 20; } }
-    int SpeedCost { get { return (CacheDate.instance.Speed - 1) * 10 + 50; } }
-
     protected override void DoInit()
     {
         base.DoInit();
-        Balls.OnClick = (go) => Upgrade(BallsCost, CacheDate.instance.BallsUp, 9);
-        Speed.OnClick = (go) => Upgrade(SpeedCost, CacheDate.instance.SpeedUp, 8);
+        Balls.OnClick = (go) => Upgrade(Page_Level.BallsCost, CacheDate.instance.BallsUp, 9);
+        Speed.OnClick = (go) => Upgrade(Page_Level.SpeedCost, CacheDate.instance.SpeedUp, 8);
         Power.OnClick = (go) => Upgrade(50, CacheDate.instance.PowerUp, 7);
         Award.OnClick = (go) =>
         {
@@ -84,8 +78,8 @@ public class Page_Continue : Page_ContinueAutoProduce
     void ShowUpgrades()
     {
         SetText(Crystal, SingerObject<MoneyManager>.inst.GetMoney(MoneyManager.MoneyType.Money1));
-        ShowUpgrade(Balls, CacheDate.instance.Balls, 20, BallsCost);
-        ShowUpgrade(Speed, CacheDate.instance.Speed, 10, SpeedCost);
+        ShowUpgrade(Balls, CacheDate.instance.Balls, 20, Page_Level.BallsCost);
+        ShowUpgrade(Speed, CacheDate.instance.Speed, 10, Page_Level.SpeedCost);
         ShowUpgrade(Power, CacheDate.instance.Power, int.MaxValue, 50);
     }
 

@@ -21,6 +21,12 @@ public class Page_Level : Page_LevelAutoProduce {
         }
     }
 
+    /// <summary>
+    /// The costs of the next upgrade; Page_Continue sells the same upgrades.
+    /// </summary>
+    public static int BallsCost { get { return (CacheDate.instance.Balls - 5) * 10 + 20; } }
+    public static int SpeedCost { get { return (CacheDate.instance.Speed - 1) * 10 + 50; } }
+
     protected override void DoInit()
     {
         base.DoInit();
@@ -36,9 +42,9 @@ public class Page_Level : Page_LevelAutoProduce {
         Balls.OnClick = (go) => {
             // Ball upgrade cost is (Balls-5)*10+20, so 20 at 5 balls and 30 at 6. The cost label
             // is set before BallsUp and DoShow rewrites it.
-            if (SingerObject<MoneyManager>.inst.UseMoney((CacheDate.instance.Balls - 5) * 10 + 20, MoneyManager.MoneyType.Money1))
+            if (SingerObject<MoneyManager>.inst.UseMoney(BallsCost, MoneyManager.MoneyType.Money1))
             {
-                SetText(Balls.gameObject.transform.Find("Consume").GetComponent<UILabel>(),(CacheDate.instance.Balls - 5) * 10 + 20);
+                SetText(Balls.gameObject.transform.Find("Consume").GetComponent<UILabel>(),BallsCost);
                 SetText(Balls.gameObject.transform.Find("Level").GetComponent<UILabel>(), CacheDate.instance.BallsUp());
 				SingerObject<TaskManager>.inst.NotifyCheckCanComplete(9,CacheDate.instance.Balls);
                 DoShow();
@@ -46,9 +52,9 @@ public class Page_Level : Page_LevelAutoProduce {
         };
         Speed.OnClick = (go) => {
             // Speed upgrade cost is (Speed-1)*10+50, so 50 at level 1.
-            if (SingerObject<MoneyManager>.inst.UseMoney((CacheDate.instance.Speed - 1) * 10 + 50, MoneyManager.MoneyType.Money1))
+            if (SingerObject<MoneyManager>.inst.UseMoney(SpeedCost, MoneyManager.MoneyType.Money1))
             {
-                SetText(Speed.gameObject.transform.Find("Consume").GetComponent<UILabel>(), (CacheDate.instance.Speed - 1) * 10 + 50);
+                SetText(Speed.gameObject.transform.Find("Consume").GetComponent<UILabel>(), SpeedCost);
                 SetText(Speed.gameObject.transform.Find("Level").GetComponent<UILabel>(), CacheDate.instance.SpeedUp());
 				SingerObject<TaskManager>.inst.NotifyCheckCanComplete(8,CacheDate.instance.Speed);
                 DoShow();
@@ -76,9 +82,9 @@ public class Page_Level : Page_LevelAutoProduce {
         // Balls cap at 20; at the cap the button collider is disabled and the label shows "Max".
         if (CacheDate.instance.Balls < 20)
         {
-            Balls.gameObject.transform.Find("NotEnough").gameObject.SetActive(!SingerObject<MoneyManager>.inst.IsEnoughMoney((CacheDate.instance.Balls - 5) * 10 + 20, MoneyManager.MoneyType.Money1));
+            Balls.gameObject.transform.Find("NotEnough").gameObject.SetActive(!SingerObject<MoneyManager>.inst.IsEnoughMoney(BallsCost, MoneyManager.MoneyType.Money1));
             SetText(Balls.gameObject.transform.Find("Level").GetComponent<UILabel>(),CacheDate.instance.Balls);
-            SetText(Balls.gameObject.transform.Find("Consume").GetComponent<UILabel>(), (CacheDate.instance.Balls - 5) * 10 + 20);
+            SetText(Balls.gameObject.transform.Find("Consume").GetComponent<UILabel>(), BallsCost);
         }
         else {
             Balls.gameObject.GetComponent<BoxCollider>().enabled = false;
@@ -88,9 +94,9 @@ public class Page_Level : Page_LevelAutoProduce {
         // Speed caps at 10.
         if (CacheDate.instance.Speed < 10)
         {
-            Speed.gameObject.transform.Find("NotEnough").gameObject.SetActive(!SingerObject<MoneyManager>.inst.IsEnoughMoney((CacheDate.instance.Speed - 1) * 10 + 50, MoneyManager.MoneyType.Money1));
+            Speed.gameObject.transform.Find("NotEnough").gameObject.SetActive(!SingerObject<MoneyManager>.inst.IsEnoughMoney(SpeedCost, MoneyManager.MoneyType.Money1));
             SetText(Speed.gameObject.transform.Find("Level").GetComponent<UILabel>(), CacheDate.instance.Speed);
-            SetText(Speed.gameObject.transform.Find("Consume").GetComponent<UILabel>(), (CacheDate.instance.Speed - 1) * 10 + 50);
+            SetText(Speed.gameObject.transform.Find("Consume").GetComponent<UILabel>(), SpeedCost);
         }
         else
         {
